@@ -13,7 +13,7 @@ public class DotUpPlayerController : MonoBehaviour {
 	public float maxSpeed = 5f;
 	public bool hasBegun;
 	public bool isDead=false;
-	public CameraShake cs;
+	public CarJumpCamera cs;
 	// Use this for initialization
 	void Start () 
     {

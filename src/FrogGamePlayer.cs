@@ -89,9 +89,9 @@ public class FrogGamePlayer : MonoBehaviour
                     psDeath.Play();
                     GetComponent<BoxCollider2D>().enabled = false;
                     GlobalGameGUI.Instance.ActivateEndScreen(1f);
-                    // The shake is skipped if the main camera has no CameraShake.
-                    if (Camera.main.GetComponent<CameraShake>())
-                        Camera.main.GetComponent<CameraShake>().DoShake();
+                    // The shake is skipped if the main camera has no CarJumpCamera.
+                    if (Camera.main.GetComponent<CarJumpCamera>())
+                        Camera.main.GetComponent<CarJumpCamera>().DoShake();
                 }
 	            break;
         }

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// The daily prize as the backend sends it.
+/// </summary>
+public class PrizeObject
+{
+	public Texture2D Image;
+	public string InfoText;
+	public string Name;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SoundController : MonoBehaviour {
+
+	public AudioSource audioSource;
+
+	public void PlaySound()
+	{
+		audioSource.Play();
+	}
+}

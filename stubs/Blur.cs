@@ -1,0 +1,4 @@
+// Stand-in for the blur camera image effect: nothing is rendered, it only holds enabled.
+using UnityEngine;
+
+public class Blur : MonoBehaviour { }

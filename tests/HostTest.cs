@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using System.Text;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts with empty PlayerPrefs and drives the host with its commands, as a player would;
+/// the log (standard error) is kept for the test to read.
+/// </summary>
+public abstract class HostTest
+{
+    protected readonly StringWriter log = new StringWriter();
+
+    protected HostTest()
+    {
+        Scenes.Register();
+        PlayerPrefs.DeleteAll();
+        AudioListener.volume = 1f;
+        Console.SetError(log);
+    }
+
+    protected static string Run(params string[] commands)
+    {
+        StringBuilder output = new StringBuilder();
+        foreach (string command in commands) output.Append(Program.Run(command));
+        return output.ToString();
+    }
+
+    protected static GameObject Find(string name)
+    {
+        return GameObject.Find(name);
+    }
+
+    /// <summary>The first active script of a kind in the loaded scene.</summary>
+    protected static T Script<T>() where T : UnityEngine.Object
+    {
+        return (T)UnityEngine.Object.FindObjectOfType(typeof(T));
+    }
+}
