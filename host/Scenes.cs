@@ -8,16 +8,16 @@ using UnityEngine.UI;
 /// Button for each public method the scene's UI calls. Inspector values keep the code's defaults
 /// unless a shipped scene must differ (README.md lists those).
 /// </summary>
-public static partial class Scenes
+public static class Scenes
 {
     public static void Register()
     {
         Engine.AddScene("MainScene", MainScene);
         Engine.AddScene("Games", () => MainCamera());
         Engine.AddScene("Runner", () => MainCamera());
-        Engine.AddScene("DotUp", () => MainCamera());
-        Engine.AddScene("FlatFlappy", () => MainCamera());
-        Engine.AddScene("FrogGame", () => MainCamera());
+        Engine.AddScene("DotUp", DotUp);
+        Engine.AddScene("FlatFlappy", FlatFlappy);
+        Engine.AddScene("FrogGame", FrogGame);
     }
 
     static GameObject Obj(string name, GameObject parent = null, params Type[] components)
@@ -58,6 +58,157 @@ public static partial class Scenes
         camera.tag = "MainCamera";
         camera.transform.position = new Vector3(0f, 0f, -10f);
         return camera;
+    }
+
+    static T Body<T>(string name, GameObject parent, Vector3 position, Vector3 scale, string tag = "Untagged", bool trigger = false) where T : Behaviour
+    {
+        GameObject go = Obj(name, parent);
+        go.transform.position = position;
+        go.transform.localScale = scale;
+        go.tag = tag;
+        T body = go.AddComponent<T>();
+        if (body is Collider2D) ((Collider2D)(object)body).isTrigger = trigger;
+        if (body is Collider) ((Collider)(object)body).isTrigger = trigger;
+        return body;
+    }
+
+    static Rigidbody2D Rigid2D(GameObject go)
+    {
+        Rigidbody2D body = go.AddComponent<Rigidbody2D>();
+        body.gravityScale = 0f;
+        return body;
+    }
+
+    static AudioSource Sound(string name, GameObject parent)
+    {
+        return Add<AudioSource>(name, parent);
+    }
+
+    static SoundController GameSound(string name, GameObject parent)
+    {
+        SoundController sound = Add<SoundController>(name, parent);
+        sound.audioSource = sound.gameObject.AddComponent<AudioSource>();
+        return sound;
+    }
+
+    /// <summary>The main camera with Blur (and CarJumpCamera as the shake) and the GUI every game shares.</summary>
+    static Camera GameGUI(bool shake)
+    {
+        Camera camera = MainCamera();
+        camera.gameObject.AddComponent<Blur>();
+        if (shake) camera.gameObject.AddComponent<CarJumpCamera>();
+
+        GlobalGameGUI gui = Add<GlobalGameGUI>("GlobalGameGUI");
+        gui.startScreen = Obj("StartScreen", gui.gameObject).transform;
+        Label("TapToStart", gui.startScreen.gameObject, "Tap to start");
+        gui.inGamescoreText = Label("InGameScore", gui.gameObject);
+        GameObject end = Hidden(Obj("EndScreen", gui.gameObject));
+        end.AddComponent<Animator>();
+        gui.endGame = end.transform;
+        gui.scoreText = Label("Score", end);
+        gui.highscoreText = Label("HighScore", end);
+        Btn("ReloadGame(true)", end, () => gui.ReloadGame(true));
+        Btn("GoToMainMenu", end, gui.GoToMainMenu);
+        gui.shareButton = Btn("OpenTwitter", end, gui.OpenTwitter);
+        gui.rateButton = Btn("RateGame", end, gui.RateGame);
+        Btn("PostLeaderBoardScore", end, gui.PostLeaderBoardScore);
+        gui.removeAdsButton = Btn("BuyRemoveAds", end, gui.BuyRemoveAds);
+        gui.startSound = GameSound("StartSound", gui.gameObject);
+        gui.midSound = GameSound("MidSound", gui.gameObject);
+        gui.endSound = GameSound("EndSound", gui.gameObject);
+        return camera;
+    }
+
+    static void DotUp()
+    {
+        Camera camera = GameGUI(true);
+        DotUpGCExtender game = Add<DotUpGCExtender>("GameController");
+
+        DotUpPlayerController player = Body<CircleCollider2D>("Player", null, Vector3.zero, new Vector3(0.5f, 0.5f, 1f), "Player").gameObject.AddComponent<DotUpPlayerController>();
+        Rigid2D(player.gameObject);
+        player.gameController = game;
+        player.ps = Add<ParticleSystem>("Particles", player.gameObject);
+        player.audio = Sound("FlapSound", player.gameObject);
+        player.audioDeath = Sound("DeathSound", player.gameObject);
+        player.gravity = new Vector3(0f, -15f, 0f);
+        player.flapForce = new Vector3(0f, 6f, 0f);
+        player.cs = camera.GetComponent<CarJumpCamera>();
+
+        DotUpCameraMovement follow = camera.gameObject.AddComponent<DotUpCameraMovement>();
+        follow.target = player.transform;
+        BackgroundColorChangeOnDeath background = camera.gameObject.AddComponent<BackgroundColorChangeOnDeath>();
+        background.backgroundCamera = camera;
+
+        DotUpTerrainGenerater terrain = Add<DotUpTerrainGenerater>("TerrainGenerator");
+        terrain.bcgc = game;
+        terrain.terrainPartPrefab = Engine.Prefab(Body<BoxCollider2D>("TerrainPart", null, Vector3.zero, new Vector3(5.6f, 0.3f, 1f), "Untagged", true)).transform;
+        terrain.terrainPartPrefab.gameObject.AddComponent<DotUpTerrainPart>();
+        terrain.terrainPartsToAvoid = new[]
+        {
+            Engine.Prefab(Body<BoxCollider2D>("Spike", null, Vector3.zero, new Vector3(1f, 0.5f, 1f), "Spike")).transform,
+            Engine.Prefab(Body<BoxCollider2D>("Spike", null, Vector3.zero, new Vector3(2f, 0.5f, 1f), "Spike")).transform
+        };
+    }
+
+    static void FlatFlappy()
+    {
+        GameGUI(false);
+        FlatFlappyPlayer player = Body<BoxCollider2D>("Player", null, new Vector3(0f, 2f, 0f), new Vector3(0.5f, 0.5f, 1f), "Player").gameObject.AddComponent<FlatFlappyPlayer>();
+        Rigid2D(player.gameObject);
+        player.gameObject.AddComponent<AudioSource>();
+        player.audio = Sound("FlipSound", player.gameObject);
+        player.leftTranBound = Body<BoxCollider2D>("LeftBound", null, Vector3.zero, Vector3.one, "Left", true).transform;
+        player.rightTranBound = Body<BoxCollider2D>("RightBound", null, Vector3.zero, Vector3.one, "Right", true).transform;
+
+        FlatFlappySpawner spawner = Body<BoxCollider2D>("PipeSpawner", null, new Vector3(0f, 7f, 0f), new Vector3(10f, 1f, 1f), "Untagged", true).gameObject.AddComponent<FlatFlappySpawner>();
+        spawner.spawnPos = Obj("PipeSpawnPoint").transform;
+        spawner.spawnPos.position = new Vector3(0f, -7f, 0f);
+        spawner.pipeColors = new[] { new Color(0.2f, 0.8f, 0.3f), new Color(0.9f, 0.4f, 0.2f), new Color(0.3f, 0.5f, 0.9f) };
+        BoxCollider2D pipe = Body<BoxCollider2D>("Pipe", null, Vector3.zero, Vector3.one, "Terrain", true);
+        Rigid2D(pipe.gameObject);
+        foreach (float x in new[] { -2.5f, 2.5f })
+        {
+            Body<BoxCollider2D>("Spike", pipe.gameObject, new Vector3(x, 0f, 0f), new Vector3(4f, 0.5f, 1f), "Spike", true).gameObject.AddComponent<SpriteRenderer>();
+        }
+        spawner.pipePrefab = Engine.Prefab(pipe).transform;
+    }
+
+    static Transform Ledge(string name, FrogGameTerrainPart.TerrainStyle style)
+    {
+        BoxCollider2D ledge = Body<BoxCollider2D>(name, null, Vector3.zero, new Vector3(2f, 0.5f, 1f), "Terrain", true);
+        FrogGameTerrainPart part = ledge.gameObject.AddComponent<FrogGameTerrainPart>();
+        part.myTerrainStyle = style;
+        part.normalTerrain = Body<BoxCollider2D>("Ground", ledge.gameObject, Vector3.zero, Vector3.one, "Terrain").transform;
+        part.normalTerrain.gameObject.AddComponent<SpriteRenderer>();
+        part.spikes = new Transform[2];
+        for (int i = 0; i < 2; i++)
+        {
+            part.spikes[i] = Body<BoxCollider2D>("Spike", ledge.gameObject, new Vector3(i == 0 ? -0.7f : 0.7f, 0.5f, 0f), new Vector3(0.3f, 1f, 1f), "Spike", true).transform;
+            part.spikes[i].gameObject.AddComponent<SpriteRenderer>();
+        }
+        return Engine.Prefab(ledge).transform;
+    }
+
+    static void FrogGame()
+    {
+        GameGUI(true);
+        FrogGamePlayer player = Body<BoxCollider2D>("Player", null, new Vector3(0f, -2.45f, 0f), new Vector3(0.5f, 0.5f, 1f), "Player").gameObject.AddComponent<FrogGamePlayer>();
+        Rigid2D(player.gameObject);
+        player.jumpspeed = new Vector3(0f, 10f, 0f);
+        player.gravityScale = 20f;
+        player.rayLength = 0.6f;
+        player.mySpriteRenderer = Add<SpriteRenderer>("Sprite", player.gameObject);
+        player.psDeath = Add<ParticleSystem>("DeathParticles", player.gameObject);
+        player.jumpSound = Sound("JumpSound", player.gameObject);
+        player.deathSound = Sound("DeathSound", player.gameObject);
+
+        FrogGameSpawner spawner = Add<FrogGameSpawner>("TerrainSpawner");
+        player.spawner = spawner;
+        spawner.terrainPrefabs = new[] { Ledge("LedgeLeft", FrogGameTerrainPart.TerrainStyle.Left), Ledge("LedgeRight", FrogGameTerrainPart.TerrainStyle.Right) };
+        spawner.terrainYOffset = -3f;
+        spawner.spawnPosYOffset = 2.5f;
+        spawner.leftCol = Body<BoxCollider2D>("LeftWall", null, Vector3.zero, new Vector3(1f, 20f, 1f));
+        spawner.rightCol = Body<BoxCollider2D>("RightWall", null, Vector3.zero, new Vector3(1f, 20f, 1f));
     }
 
     static UserNamePopup NamePopup(GameObject canvas)

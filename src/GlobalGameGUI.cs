@@ -195,6 +195,8 @@ public class GlobalGameGUI : MonoBehaviour {
     }
 
     public void PostLeaderBoardScore() {
+        // Each game's leaderboard is named after its scene.
+        Social.ReportScore(score, Application.loadedLevelName, success => Debug.Log("ReportScore: " + success));
     }
 
     public void BuyRemoveAds()

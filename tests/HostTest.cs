@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using UnityEngine;
@@ -19,6 +20,8 @@ public abstract class HostTest
         Scenes.Register();
         PlayerPrefs.DeleteAll();
         AudioListener.volume = 1f;
+        GlobalGameGUI.score = 0;
+        LocalDataController.HasExpToAdd = false;
         Console.SetError(log);
     }
 
@@ -32,6 +35,12 @@ public abstract class HostTest
     protected static GameObject Find(string name)
     {
         return GameObject.Find(name);
+    }
+
+    /// <summary>The active objects of that name in the loaded scene.</summary>
+    protected static List<GameObject> All(string name)
+    {
+        return new List<GameObject>(Engine.Objects()).FindAll(go => go.name == name && go.activeInHierarchy);
     }
 
     /// <summary>The first active script of a kind in the loaded scene.</summary>
