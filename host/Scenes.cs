@@ -14,7 +14,7 @@ public static class Scenes
     {
         Engine.AddScene("MainScene", MainScene);
         Engine.AddScene("Games", () => MainCamera());
-        Engine.AddScene("Runner", () => MainCamera());
+        Engine.AddScene("Runner", Runner);
         Engine.AddScene("DotUp", DotUp);
         Engine.AddScene("FlatFlappy", FlatFlappy);
         Engine.AddScene("FrogGame", FrogGame);
@@ -209,6 +209,88 @@ public static class Scenes
         spawner.spawnPosYOffset = 2.5f;
         spawner.leftCol = Body<BoxCollider2D>("LeftWall", null, Vector3.zero, new Vector3(1f, 20f, 1f));
         spawner.rightCol = Body<BoxCollider2D>("RightWall", null, Vector3.zero, new Vector3(1f, 20f, 1f));
+    }
+
+    static ObjBase Pooled<T>(string name, Vector3 scale, bool trigger) where T : ObjBase
+    {
+        Collider body = Body<Collider>(name, null, Vector3.zero, scale, "Untagged", trigger);
+        return Engine.Prefab(body.gameObject.AddComponent<T>());
+    }
+
+    /// <summary>A stretch of track 100 long: obstacles and stars to spawn, and a gate at its end.</summary>
+    static Stage StagePrefab(int number)
+    {
+        Stage stage = Add<Stage>("Stage" + number);
+        stage.m_minWaitDistOut = stage.m_length;
+        for (int i = 0; i < 6; i++)
+        {
+            StageSpawnContainer container = Add<StageSpawnContainer>("SpawnContainer", stage.gameObject);
+            container.m_objType = i % 2 == 0 ? Stage.ObjBaseTypes.CHARACTER_1 : Stage.ObjBaseTypes.STAR;
+            container.transform.position = new Vector3(((number + i) % 3 - 1) * 2f, 0.5f, 15f * i + 15f);
+        }
+        Body<Collider>("Gate", stage.gameObject, new Vector3(0f, 0.5f, stage.m_length), new Vector3(6f, 2f, 1f), "Untagged", true).gameObject.AddComponent<StagePassed>();
+        return Engine.Prefab(stage);
+    }
+
+    static void Runner()
+    {
+        Camera camera = GameGUI(false);
+        camera.transform.position = new Vector3(0f, 3f, -10f);
+        camera.gameObject.AddComponent<GameCamera>().m_cameraOffset = new Vector3(0f, 0f, -10f);
+
+        Player player = Body<Collider>("Player", null, Vector3.zero, Vector3.one).gameObject.AddComponent<Player>();
+        player.gameObject.AddComponent<Rigidbody>();
+        player.gameObject.AddComponent<PlayerCollision>();
+        player.m_worldEdgeLeft = -4f;
+        player.m_worldEdgeRight = 4f;
+        player.m_direction = new Vector3(0f, 0f, 1f);
+        player.m_renderer = Body<Renderer>("Craft", player.gameObject, Vector3.zero, new Vector3(1f, 0.5f, 2f));
+        player.m_rendererObj = player.m_renderer.transform;
+        player.m_mousePosObj = Obj("SteeringAnchor", player.gameObject).transform;
+        player.m_interactiveSphere = Body<Collider>("InteractiveSphere", player.gameObject, Vector3.zero, Vector3.one, "Untagged", true).transform;
+        player.m_pfxFlames = Add<ParticleSystem>("Flames", player.gameObject);
+        player.m_pfxFlames.emissionRate = 50f;
+        player.m_pfxCrash = Hidden(Obj("Crash", player.gameObject)).AddComponent<ParticleSystem>();
+        Transform spawnPos = Obj("SpawnPoint", player.gameObject).transform;
+        spawnPos.position = new Vector3(0f, 0f, 150f);
+        player.transform.position = new Vector3(0f, 0.5f, 0f);
+
+        Game game = Add<Game>("Game");
+        game.m_debug = false;
+        game.m_debugCrashOff = false;
+        game.m_speed = 30f;
+        game.starSound = Sound("StarSound", game.gameObject);
+        game.m_spawnPos = spawnPos;
+        game.m_stagePrefabs = new Stage[5];
+        for (int i = 0; i < 5; i++) game.m_stagePrefabs[i] = StagePrefab(i + 1);
+        game.m_character1Prefabs = new[] { Pooled<ObjBase>("Obstacle", Vector3.one, false), Pooled<ObjBase>("Obstacle", new Vector3(2f, 1f, 1f), false) };
+        game.m_starPrefabs = new[] { Pooled<ObjStar>("Star", Vector3.one, true) };
+
+        Ground ground = Add<Ground>("Ground");
+        ground.m_groundObjs = new Transform[3];
+        for (int i = 0; i < 3; i++)
+        {
+            ground.m_groundObjs[i] = Body<Collider>("GroundPiece", ground.gameObject, new Vector3(0f, -0.5f, 100f * i), new Vector3(10f, 1f, 100f)).transform;
+            ground.m_groundObjs[i].gameObject.AddComponent<Renderer>();
+        }
+
+        SoundManager sound = Add<SoundManager>("SoundManager");
+        sound.m_musicSource = sound.gameObject.AddComponent<AudioSource>();
+        sound.m_effectSource = Sound("Effects", sound.gameObject);
+        sound.m_music = new[] { new AudioClip { name = "Music" } };
+        sound.m_sFXCollision = new AudioClip { name = "Collision" };
+        sound.m_sFXHighScore = new AudioClip { name = "HighScore" };
+
+        UIInGameMenu hud = Add<UIInGameMenu>("UIInGameMenu");
+        hud.m_scoreContainer = Obj("ScoreContainer", hud.gameObject);
+        hud.m_scoreContainer.AddComponent<ObjGUIPunchScale>();
+        hud.m_scoreText = Label("StarScore", hud.m_scoreContainer);
+        hud.m_distanceText = Label("Distance", hud.gameObject);
+        hud.m_results = Hidden(Obj("Results", hud.gameObject));
+        hud.m_resultsDistanceText = Label("ResultsDistance", hud.m_results);
+        hud.m_resultsBestText = Label("ResultsBest", hud.m_results);
+        Btn("Pause", hud.gameObject, game.Pause);
+        Btn("UnPause", hud.gameObject, game.UnPause);
     }
 
     static UserNamePopup NamePopup(GameObject canvas)

@@ -18,6 +18,18 @@ public class Ground : MonoBehaviour
     }
 
     /// <summary>
+    /// Loops once the player is a full piece length past the rearmost piece's centre.
+    /// </summary>
+    void Update()
+    {
+        Transform rearObj = m_groundObjs[m_groundIndexStart];
+        if (Player.Instance && Player.Instance.transform.position.z > rearObj.position.z + rearObj.GetComponent<Renderer>().bounds.extents.z * 2)
+        {
+            Loop();
+        }
+    }
+
+    /// <summary>
     /// Moves the rearmost piece to just ahead of the frontmost, one full bounds length further
     /// along z, then advances both indices so the pieces cycle in order.
     /// </summary>

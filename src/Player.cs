@@ -301,6 +301,10 @@ public class Player : MonoBehaviour {
 
 		GlobalGameGUI.Instance.ActivateEndScreen(1f);
 
+		if(Game.Instance){
+			Game.Instance.EndGame();
+		}
+
 		if(m_rendererObj && m_rendererObj.GetComponent<Renderer>()){
 			m_rendererObj.GetComponent<Renderer>().enabled = false;
 		}

@@ -18,7 +18,6 @@ public class UIInGameMenu : MonoBehaviour
     void Awake()
     {
         Instance = this;
-        m_results.SetActive(false);
     }
 
     public void UpdateScore(int a_score)

@@ -8,8 +8,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts with empty PlayerPrefs and drives the host with its commands, as a player would;
-/// the log (standard error) is kept for the test to read.
+/// Each test starts with empty PlayerPrefs and the same random numbers, and drives the host with its
+/// commands, as a player would; the log (standard error) is kept for the test to read.
 /// </summary>
 public abstract class HostTest
 {
@@ -23,6 +23,7 @@ public abstract class HostTest
         GlobalGameGUI.score = 0;
         LocalDataController.HasExpToAdd = false;
         Console.SetError(log);
+        UnityEngine.Random.random = new System.Random(1);
     }
 
     protected static string Run(params string[] commands)
