@@ -13,7 +13,7 @@ public static class Scenes
     public static void Register()
     {
         Engine.AddScene("MainScene", MainScene);
-        Engine.AddScene("Games", () => MainCamera());
+        Engine.AddScene("Games", Games);
         Engine.AddScene("Runner", Runner);
         Engine.AddScene("DotUp", DotUp);
         Engine.AddScene("FlatFlappy", FlatFlappy);
@@ -291,6 +291,120 @@ public static class Scenes
         hud.m_resultsBestText = Label("ResultsBest", hud.m_results);
         Btn("Pause", hud.gameObject, game.Pause);
         Btn("UnPause", hud.gameObject, game.UnPause);
+    }
+
+    static void Games()
+    {
+        MainCamera();
+        GameObject canvas = Obj("Canvas");
+        global::Games games = Add<global::Games>("Games", canvas);
+        games.levelTxt = Label("LevelText", games.gameObject);
+        games.slider = Add<Slider>("LevelSlider", games.gameObject);
+        games.scrollGames = Add<ScrollRect>("GamesScrollView", games.gameObject);
+        GamesSceneLoader loader = Add<GamesSceneLoader>("GamesSceneLoader", games.scrollGames.gameObject);
+        foreach (string game in new[] { "Runner", "DotUp", "FlatFlappy", "FrogGame" })
+        {
+            Btn(game, loader.gameObject, () => loader.LoadGame(game));
+        }
+
+        Store store = Add<Store>("Store", canvas);
+        store.scrollsRectToReset = new[] { Add<ScrollRect>("StoreItems", store.gameObject), Add<ScrollRect>("StorePowerups", store.gameObject) };
+
+        Popup popup = Add<Popup>("Popup", canvas);
+        popup.menuBtn = Btn("TogglePopup(true)", canvas, () => popup.TogglePopup(true));
+        popup.overlayMain = Add<Image>("Overlay", canvas);
+        popup.scrollRectsToLock = new[] { games.scrollGames, store.scrollsRectToReset[0] };
+        Btn("TogglePopup(false)", popup.gameObject, () => popup.TogglePopup(false));
+        Btn("LoadScene(MainScene)", popup.gameObject, () => popup.LoadScene("MainScene"));
+        Btn("LoadSceneInstant(MainScene)", popup.gameObject, () => popup.LoadSceneInstant("MainScene"));
+
+        SweepMenu sweep = Add<SweepMenu>("SweepMenu", canvas);
+        sweep.scrollObject = Obj("SweepMenuPanel", sweep.gameObject, typeof(RectTransform)).GetComponent<RectTransform>();
+        sweep.closeSize = 2f;
+        Btn("OpeningMenu", sweep.gameObject, sweep.OpeningMenu);
+        Btn("SweepMenu.OpenMenu", sweep.gameObject, sweep.OpenMenu);
+        Btn("SweepMenu.CloseMenu", sweep.gameObject, sweep.CloseMenu);
+
+        PullMenuFinal pull = Add<PullMenuFinal>("PullMenu", canvas);
+        pull.openMenuAnim = pull.gameObject.AddComponent<Animator>();
+        pull.background = Obj("PullMenuBackground", pull.gameObject).transform;
+        Btn("PullMenuFinal.OpenMenu", pull.gameObject, pull.OpenMenu);
+        Btn("PullMenuFinal.CloseMenu", pull.background.gameObject, pull.CloseMenu);
+
+        Obj("ScrollPanel", canvas, typeof(RectTransform)).AddComponent<ScrollPanel>().maxYPos = 1000f;
+
+        MyAccount account = Add<MyAccount>("MyAccount", canvas);
+        account.usernamePanel = NamePopup(canvas);
+        account.nameText = Label("AccountName", account.gameObject);
+        account.levelTxt = Label("AccountLevel", account.gameObject);
+        account.currentXPTxt = Label("AccountXP", account.gameObject);
+        account.slider = Add<Slider>("AccountSlider", account.gameObject);
+        Btn("OpenUsernamePanel", account.gameObject, account.OpenUsernamePanel);
+        Btn("ResetData", account.gameObject, account.ResetData);
+        Btn("AddExpDebug", account.gameObject, account.AddExpDebug);
+
+        SliderController xp = Add<SliderController>("SliderController", canvas);
+        xp.slider = Add<Slider>("XPSlider", xp.gameObject);
+        xp.currentXPTxt = Label("XPText", xp.gameObject);
+        xp.currentLevelTxt = Label("XPLevel", xp.gameObject);
+        xp.audioSource = xp.gameObject.AddComponent<AudioSource>();
+
+        DailyPrize prize = Add<DailyPrize>("DailyPrize", canvas);
+        prize.dbController = Add<ParseDBController>("ParseDBController");
+        prize.dbController.dailyPrize = new PrizeObject { Name = "Double XP", InfoText = "Earn double XP in every game today.", Image = new Texture2D(1, 1) };
+        prize.loadingImage = Add<Image>("LoadingImage", prize.gameObject);
+        prize.loadingText = Add<Image>("LoadingText", prize.gameObject);
+        prize.loadingInfoText = Add<Image>("LoadingInfoText", prize.gameObject);
+        prize.prizeImage = Add<Image>("PrizeImage", prize.gameObject);
+        prize.prizeText = Label("PrizeName", prize.gameObject);
+        prize.prizeInfoText = Label("PrizeInfo", prize.gameObject);
+        prize.infoErrorText = Label("PrizeError", prize.gameObject, "The prize could not be loaded.");
+        prize.refreshButton = Btn("RefreshPrize", prize.gameObject, prize.RefreshPrize);
+
+        Add<People_Popup_Controller>("People_Popup_Controller", canvas);
+        People_Popup people = Add<People_Popup>("People_Popup", canvas);
+        GameObject panel = Hidden(Obj("PeoplePanel", people.gameObject));
+        people.nameText = Label("PeopleTitle", panel);
+        people.infoText = Label("PeopleInfo", panel);
+        people.namePeopleText = Label("PeopleName", panel);
+        people.youtubeButton = Btn("Youtube", panel);
+        people.twitterButton = Btn("Twitter", panel);
+        people.vineButton = Btn("Vine", panel);
+        people.facebookButton = Btn("Facebook", panel);
+        people.instagramButton = Btn("Instagram", panel);
+        people.playButton = Btn("Play", panel);
+        people.name = "DotUp";
+        people.discription = "Tap to fly up between the spikes.";
+        people.peopleName = "Sample Studio";
+        people.gameSceneName = "DotUp";
+        people.youtubeURL = "https://www.youtube.com/samplestudio";
+        people.twitterURL = "https://twitter.com/sample_studio";
+        people.vineURL = "https://vine.co/samplestudio";
+        people.facebookURL = "https://www.facebook.com/samplestudio";
+        people.instagramURL = "https://www.instagram.com/samplestudio";
+        Btn("OnPanelOpen", people.gameObject, () => { panel.SetActive(true); people.OnPanelOpen(); });
+        Btn("ClosePeoplePanel", panel, () => panel.SetActive(false));
+
+        ModalPanel modal = Add<ModalPanel>("ModalPanel", canvas);
+        modal.modalPanelObject = Hidden(Obj("ModalPanelObject", modal.gameObject));
+        modal.question = Label("Question", modal.modalPanelObject);
+        modal.yesButton = Btn("Yes", modal.modalPanelObject);
+        modal.noButton = Btn("No", modal.modalPanelObject);
+        Label("YesText", modal.yesButton.gameObject, "Yes");
+        Label("NoText", modal.noButton.gameObject, "No");
+
+        WarningPupup warning = Add<WarningPupup>("WarningPupup", canvas);
+        warning.parentO = Hidden(Obj("WarningPanel", warning.gameObject));
+        warning.titleText = Label("WarningTitle", warning.parentO);
+        warning.messageText = Label("WarningMessage", warning.parentO);
+        Btn("WarningPupup.HidePopup", warning.parentO, warning.HidePopup);
+
+        WarningPupupBuy warningBuy = Add<WarningPupupBuy>("WarningPupupBuy", canvas);
+        warningBuy.parent = Hidden(Obj("WarningBuyPanel", warningBuy.gameObject));
+        warningBuy.titleText = Label("BuyTitle", warningBuy.parent);
+        warningBuy.messageText = Label("BuyMessage", warningBuy.parent);
+        warningBuy.buyButton = Btn("Buy", warningBuy.parent);
+        Btn("WarningPupupBuy.HidePopup", warningBuy.parent, warningBuy.HidePopup);
     }
 
     static UserNamePopup NamePopup(GameObject canvas)

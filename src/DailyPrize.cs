@@ -27,7 +27,7 @@ public class DailyPrize : MonoBehaviour
 
 	/// <summary>
 	/// Puts the screen into its loading state: prize, error text and refresh button hidden, loading
-	/// images shown.
+	/// images shown; then asks dbController for the prize, which answers through PrizeCallback.
 	/// </summary>
 	public void RefreshPrize()
 	{
@@ -42,6 +42,8 @@ public class DailyPrize : MonoBehaviour
 		prizeInfoText.gameObject.SetActive(false);
 		prizeImage.gameObject.SetActive(false);
 		prizeText.gameObject.SetActive(false);
+
+		dbController.GetDailyPrize<PrizeObject>(PrizeCallback);
 	}
 
 	/// <summary>

@@ -52,7 +52,7 @@ public class ScrollPanel : MonoBehaviour
 		{
 			for (int i = 0; i < Input.touchCount; ++i)
 			{
-				Touch touch = Input.GetTouch(0);
+				Touch touch = Input.GetTouch(i);
 
 			    if (touch.phase == TouchPhase.Moved) 
 				{

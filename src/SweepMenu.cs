@@ -96,11 +96,13 @@ public class SweepMenu : MonoBehaviour {
 	
 	public void OpenMenu() // when the menu button is clicked
 	{
-		
+		SetOutsideValues();
+		menuState = MenuState.Open;
 	}
 
 	public void CloseMenu() // when the menu button is clickef
 	{
-		
+		SetInsideValues();
+		menuState = MenuState.Closed;
 	}
 }
