@@ -72,11 +72,9 @@ public static class Scenes
         return body;
     }
 
-    static Rigidbody2D Rigid2D(GameObject go)
+    static void Rigid2D(GameObject go)
     {
-        Rigidbody2D body = go.AddComponent<Rigidbody2D>();
-        body.gravityScale = 0f;
-        return body;
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
     }
 
     static AudioSource Sound(string name, GameObject parent)

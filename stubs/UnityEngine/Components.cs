@@ -72,12 +72,11 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1f;
         public bool isKinematic;
 
         public void AddRelativeForce(Vector3 force, ForceMode mode)
         {
-            velocity += transform.rotation * force / mass;
+            velocity += transform.rotation * force;
             Debug.Log("Rigidbody.AddRelativeForce " + name + " " + force);
         }
     }
