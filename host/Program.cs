@@ -62,7 +62,10 @@ public static class Program
                     field.text = args.Count > 2 ? args[2] : "";
                     return "";
                 case "hit": return Hit(args[1], args[2]);
-                case "pref": PlayerPrefs.SetInt(args[1], int.Parse(args[2])); return "";
+                case "pref":
+                    if (args[1] == "RemovedAllAds") return "pref refuses RemovedAllAds: only a completed purchase sets it\n";
+                    PlayerPrefs.SetInt(args[1], int.Parse(args[2]));
+                    return "";
                 case "show": return Show();
             }
             return "unknown command: " + args[0] + "\n";
@@ -130,10 +133,14 @@ public static class Program
         return found && found.enabled ? found : null;
     }
 
-    /// <summary>A contact sent to both objects: trigger if either collider is one, else collision; 2D where both are.</summary>
+    /// <summary>A contact between A and the active B nearest to it, sent to both: trigger if either collider is one, else collision; 2D where both are.</summary>
     static string Hit(string nameA, string nameB)
     {
-        GameObject a = GameObject.Find(nameA), b = GameObject.Find(nameB);
+        GameObject a = GameObject.Find(nameA), b = null;
+        foreach (GameObject go in Engine.Objects())
+        {
+            if (a && go.name == nameB && go.activeInHierarchy && (!b || Distance(a, go) < Distance(a, b))) b = go;
+        }
         if (!a || !b) return "no active object named " + (a ? nameB : nameA) + "\n";
         Collider2D a2D = a.GetComponent<Collider2D>(), b2D = b.GetComponent<Collider2D>();
         Collider a3D = a.GetComponent<Collider>(), b3D = b.GetComponent<Collider>();
@@ -151,6 +158,11 @@ public static class Program
         }
         else return "no contact: " + nameA + " and " + nameB + " have no enabled colliders of one kind\n";
         return "";
+    }
+
+    static float Distance(GameObject a, GameObject b)
+    {
+        return (a.transform.position - b.transform.position).magnitude;
     }
 
     /// <summary>Each active Text as name: text, Slider as name: value/max, Button as [name].</summary>

@@ -89,7 +89,7 @@ public static class Scenes
         return sound;
     }
 
-    /// <summary>The main camera with Blur (and CarJumpCamera as the shake) and the GUI every game shares.</summary>
+    /// <summary>The main camera with Blur (and CarJumpCamera as the shake, in FrogGame also the follow) and the GUI every game shares.</summary>
     static Camera GameGUI(bool shake)
     {
         Camera camera = MainCamera();
@@ -189,7 +189,7 @@ public static class Scenes
 
     static void FrogGame()
     {
-        GameGUI(true);
+        CarJumpCamera follow = GameGUI(true).GetComponent<CarJumpCamera>();
         FrogGamePlayer player = Body<BoxCollider2D>("Player", null, new Vector3(0f, -2.45f, 0f), new Vector3(0.5f, 0.5f, 1f), "Player").gameObject.AddComponent<FrogGamePlayer>();
         Rigid2D(player.gameObject);
         player.jumpspeed = new Vector3(0f, 10f, 0f);
@@ -199,6 +199,8 @@ public static class Scenes
         player.psDeath = Add<ParticleSystem>("DeathParticles", player.gameObject);
         player.jumpSound = Sound("JumpSound", player.gameObject);
         player.deathSound = Sound("DeathSound", player.gameObject);
+        follow.target = player.transform;
+        follow.damping = 5f;
 
         FrogGameSpawner spawner = Add<FrogGameSpawner>("TerrainSpawner");
         player.spawner = spawner;

@@ -71,6 +71,7 @@ public class FlatFlappyPlayer : MonoBehaviour
             GetComponent<Rigidbody2D>().velocity = new Vector3(Random.Range(-3,3), 10, 0);
             GetComponent<Rigidbody2D>().gravityScale = 2;
             GlobalGameGUI.Instance.ActivateEndScreen(1);
+            FlatFlappySpawner.instance.DisableAllPipes();
         }
         else if (col.transform.tag == "Terrain" && isAlive)
         {

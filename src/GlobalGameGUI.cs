@@ -186,6 +186,7 @@ public class GlobalGameGUI : MonoBehaviour {
 
     public void GoToMainMenu()
     {
+        score = 0;
         Application.LoadLevel("MainScene");
     }
 

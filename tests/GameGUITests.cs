@@ -18,6 +18,7 @@ public class GameGUITests : HostTest
     public void StartScreenTapShowsTheScoreAndAdsAreAskedForUnlessRemoved(bool adsRemoved)
     {
         if (adsRemoved) LocalDataController.RemoveAllAds();
+        else Assert.StartsWith("pref refuses RemovedAllAds", Run("pref RemovedAllAds 1"));
         Assert.Contains("TapToStart: Tap to start", Run("load DotUp", "show"));
         Assert.Equal(!adsRemoved, log.ToString().Contains("ADController.ShowAd"));
 
@@ -77,6 +78,7 @@ public class GameGUITests : HostTest
         PlayAndDie();
         Run("click GoToMainMenu");
         Assert.Equal("MainScene", Application.loadedLevelName);
+        Assert.Contains("InGameScore: 0", Run("click ContinueAsGuest", "click FlatFlappy", "tap 360 640", "show"));
     }
 
     [Fact]
@@ -116,13 +118,15 @@ public class GameGUITests : HostTest
     [Fact]
     public void CarJumpCameraFollowsItsTargetsHeightAndItsShakeSettles()
     {
-        Run("load DotUp");
-        CarJumpCamera follower = new GameObject("Follower").AddComponent<CarJumpCamera>();
-        follower.damping = 5f;
-        follower.target = Find("Player").transform;
-        follower.offset = new Vector3(0f, 3f, 0f);
+        Run("load FrogGame");
+        CarJumpCamera follower = Camera.main.GetComponent<CarJumpCamera>();
+        GameObject frog = Find("Player");
+        frog.GetComponent<FrogGamePlayer>().enabled = false;
+        frog.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+        frog.transform.position = new Vector3(1f, 6f, 0f);
         Run("frames 120");
-        Assert.Equal(3f, follower.transform.position.y, 2);
+        Assert.Equal(0f, follower.transform.position.x);
+        Assert.Equal(6f, follower.transform.position.y, 2);
         Assert.Equal(-10f, follower.transform.position.z, 2);
 
         follower.DoShake();

@@ -24,12 +24,15 @@ public class MiniGameTests : HostTest
         Run("hit Player TerrainPart(Clone)", "hit Player TerrainPart(Clone)", "wait 1.1");
         Assert.Equal(6, All("TerrainPart(Clone)").Count);
         Assert.Equal(1, GlobalGameGUI.score);
+        player.position = new Vector3(0f, 26f, 0f);
+        Run("hit Player TerrainPart(Clone)", "wait 1.1");
+        Assert.Equal(2, GlobalGameGUI.score);
 
         Run("hit Player Spike(Clone)");
         Assert.Contains("AudioSource.Play DeathSound", log.ToString());
         Assert.True(camera.GetComponent<CarJumpCamera>().Shaking);
         Assert.Equal(Color.red, camera.backgroundColor);
-        Assert.Contains("Score: Your Score: 1", Run("wait 1.1", "show"));
+        Assert.Contains("Score: Your Score: 2", Run("wait 1.1", "show"));
     }
 
     [Fact]
@@ -59,7 +62,10 @@ public class MiniGameTests : HostTest
 
         Run("hit Player Spike");
         Assert.False(player.GetComponent<FlatFlappyPlayer>().isAlive);
-        Assert.Contains("Score: Your Score: 1", Run("wait 1.1", "show"));
+        Vector3 pipeAtDeath = All("Pipe(Clone)")[0].transform.position;
+        Assert.Contains("Score: Your Score: 1", Run("wait 2.1", "show"));
+        Assert.Equal(4, All("Pipe(Clone)").Count);
+        Assert.Equal(pipeAtDeath, All("Pipe(Clone)")[0].transform.position);
     }
 
     [Fact]
