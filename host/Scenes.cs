@@ -320,7 +320,6 @@ public static class Scenes
 
         SweepMenu sweep = Add<SweepMenu>("SweepMenu", canvas);
         sweep.scrollObject = Obj("SweepMenuPanel", sweep.gameObject, typeof(RectTransform)).GetComponent<RectTransform>();
-        sweep.closeSize = 2f;
         Btn("OpeningMenu", sweep.gameObject, sweep.OpeningMenu);
         Btn("SweepMenu.OpenMenu", sweep.gameObject, sweep.OpenMenu);
         Btn("SweepMenu.CloseMenu", sweep.gameObject, sweep.CloseMenu);

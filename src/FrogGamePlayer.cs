@@ -45,8 +45,10 @@ public class FrogGamePlayer : MonoBehaviour
 
     void FixedUpdate() {
             // Inside FixedUpdate, deltaTime is the fixed step. For example, gravityScale 20 with a
-            // 0.02 step gives -0.4 per step. Velocity is written only while alive.
+            // 0.02 step gives -0.4 per step, down to a fall speed of maxGravityScale. Velocity is
+            // written only while alive.
             force.y -= Time.deltaTime * gravityScale;
+            force.y = Mathf.Max(force.y, -maxGravityScale);
 
             if (isAlive)
             {

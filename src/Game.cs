@@ -75,6 +75,7 @@ public class Game : MonoBehaviour
         GameOver = false;
         StarScore = 0;
         StageCount = 0;
+        m_level = 1;
 
         //Stage Setup
         if (m_stageTest)

@@ -17,7 +17,7 @@ public class GlobalGameGUI : MonoBehaviour {
     public static int score;
 
     public bool showStartMenuOnlyOnce;
-    public Dictionary<string, int> ShowTutorialScreen = new Dictionary<string, int>();
+    public static Dictionary<string, int> ShowTutorialScreen = new Dictionary<string, int>();
     
     public Button shareButton;
     public Button rateButton;
@@ -63,8 +63,8 @@ public class GlobalGameGUI : MonoBehaviour {
 
         if (showStartMenuOnlyOnce)
         {
-            // The key is per loaded level index, so each level shows its start menu once per key
-            // added to this dictionary.
+            // The key is per loaded level index and the dictionary is static, so each level shows
+            // its start menu once, even when the scene reloads.
             if (ShowTutorialScreen.ContainsKey("StartMenu" + Application.loadedLevel) && ShowTutorialScreen["StartMenu"+Application.loadedLevel]==1)
             {
                 startScreen.gameObject.SetActive(false);

@@ -61,6 +61,7 @@ public class People_Popup : MonoBehaviour
         EnableOrDisableButton(instagramButton,useInstagram,OpenInstagram);
 
 
+        playButton.onClick.RemoveAllListeners();
         playButton.onClick.AddListener(OpenGame);
 		playButton.gameObject.SetActive (showPlayButton);
     }

@@ -83,7 +83,8 @@ public class Player : MonoBehaviour {
 	    m_originalScale = transform.localScale;
         // Requires m_interactiveSphere to be assigned, or Awake throws here.
         m_originalISScale = m_interactiveSphere.localScale;
-		startYPos = CurrentTransformRenderer.position.y;
+		if(m_rendererObj)
+			startYPos = CurrentTransformRenderer.position.y;
 	}
 
     /// <summary>

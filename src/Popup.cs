@@ -35,7 +35,7 @@ public class Popup : MonoBehaviour
 
 		menuBtn.gameObject.SetActive (isHidden);
 		
-		TogglePopup (false);
+		TogglePopup (!isHidden);
 
 		if (isHidden) 
 		{
@@ -98,9 +98,9 @@ public class Popup : MonoBehaviour
 
 								Debug.Log (percent);
 								// Once fully open the menu stops following a finger beyond
-								// maxWidth, but can still shrink.
+								// maxWidth, but can still shrink; it never grows past fully open.
 								if (percent < 1 || transform.localScale.x < 1) {
-										transform.localScale = Vector3.Lerp (transform.localScale, new Vector3 (percent, 1, 1), Time.deltaTime * smoothnessPopUp);
+										transform.localScale = Vector3.Lerp (transform.localScale, new Vector3 (Mathf.Min (percent, 1), 1, 1), Time.deltaTime * smoothnessPopUp);
 								}
 						}
 						// On release the menu settles open if wider than 0.2, otherwise closed.

@@ -56,11 +56,10 @@ public class SweepMenu : MonoBehaviour {
 		}
 
 
-		// damping is the Lerp fraction, clamped to 0 to 1, so the default of 5 snaps straight to
-		// the target each frame.
-		scrollObject.offsetMax  = new Vector2 (Mathf.Lerp (scrollObject.offsetMax.x, targetXPosMax, damping), scrollObject.offsetMax.y);
+		// damping times the frame time is the Lerp fraction, so the menu eases toward the target.
+		scrollObject.offsetMax  = new Vector2 (Mathf.Lerp (scrollObject.offsetMax.x, targetXPosMax, damping * Time.deltaTime), scrollObject.offsetMax.y);
 
-		scrollObject.offsetMin = new Vector2 (Mathf.Lerp (scrollObject.offsetMin.x, targetXPosMin, damping), scrollObject.offsetMin.y);
+		scrollObject.offsetMin = new Vector2 (Mathf.Lerp (scrollObject.offsetMin.x, targetXPosMin, damping * Time.deltaTime), scrollObject.offsetMin.y);
 
 		if (menuState != MenuState.Moving){
 			Debug.Log(menuState);
@@ -83,9 +82,9 @@ public class SweepMenu : MonoBehaviour {
 	}
 	public void SetLocationOnTouchExit() // function that is called when they stiop touching te screen
 	{
-		// With the defaults on a 1080 wide screen, the menu opens when its edge is at or past (540
-		// + 216) / 1.33, about 568.
-		if (scrollObject.offsetMax.x >= (xOutOffset + xInOffset) / closeSize) {
+		// With the defaults on a 1080 wide screen, the menu opens when its edge is at or past 216 +
+		// (540 - 216) / 1.33, about 460.
+		if (scrollObject.offsetMax.x >= xInOffset + (xOutOffset - xInOffset) / closeSize) {
 			SetOutsideValues();
 			menuState = MenuState.Open;
 		} else {

@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using Xunit;
@@ -23,6 +24,22 @@ public class GameGUITests : HostTest
         Assert.Equal(!adsRemoved, log.ToString().Contains("ADController.ShowAd"));
 
         string screen = Run("tap 360 640", "show");
+        Assert.DoesNotContain("TapToStart", screen);
+        Assert.Contains("InGameScore: 0", screen);
+    }
+
+    [Fact]
+    public void StartScreenSetToShowOnlyOnceStaysHiddenWhenTheGameReloads()
+    {
+        GlobalGameGUI.ShowTutorialScreen.Clear();
+        Engine.AddScene("DotUpStartOnce", () =>
+        {
+            typeof(Scenes).GetMethod("DotUp", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            Script<GlobalGameGUI>().showStartMenuOnlyOnce = true;
+        });
+        Assert.Contains("TapToStart", Run("load DotUpStartOnce", "show"));
+        Script<GlobalGameGUI>().ReloadGame(true);
+        string screen = Run("frames 1", "show");
         Assert.DoesNotContain("TapToStart", screen);
         Assert.Contains("InGameScore: 0", screen);
     }

@@ -80,18 +80,18 @@ public class GamesTests : HostTest
     [Fact]
     public void SweepMenuFollowsTheDragAndSettlesByTheThresholdOrItsButtons()
     {
-        Run("load Games");
+        Run("load Games", "wait 2");
         RectTransform panel = Script<SweepMenu>().scrollObject;
-        Assert.Equal(144f, panel.offsetMax.x);
-        Run("click OpeningMenu", "press 20 640", "drag 20 640 100 640 4");
-        Assert.Equal(144f, panel.offsetMax.x);
-        Run("click OpeningMenu", "drag 20 640 200 640 10", "frames 1");
-        Assert.Equal(360f, panel.offsetMax.x);
+        Assert.Equal(144f, panel.offsetMax.x, 0);
+        Run("click OpeningMenu", "press 20 640", "drag 20 640 100 640 4", "wait 2");
+        Assert.Equal(144f, panel.offsetMax.x, 0);
+        Run("click OpeningMenu", "drag 20 640 216 640 60", "wait 2");
+        Assert.Equal(360f, panel.offsetMax.x, 0);
 
-        Run("click SweepMenu.CloseMenu");
-        Assert.Equal(144f, panel.offsetMin.x);
-        Run("click SweepMenu.OpenMenu");
-        Assert.Equal(360f, panel.offsetMin.x);
+        Run("click SweepMenu.CloseMenu", "wait 2");
+        Assert.Equal(144f, panel.offsetMin.x, 0);
+        Run("click SweepMenu.OpenMenu", "wait 2");
+        Assert.Equal(360f, panel.offsetMin.x, 0);
     }
 
     [Fact]

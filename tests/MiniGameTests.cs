@@ -99,6 +99,8 @@ public class MiniGameTests : HostTest
         Run("wait 1", "frames 1");
         float push = first.myTerrainStyle == FrogGameTerrainPart.TerrainStyle.Left ? -4f : 4f;
         Assert.Equal(push, player.GetComponent<Rigidbody2D>().velocity.x);
+        Run("wait 3");
+        Assert.Equal(-10f, player.GetComponent<Rigidbody2D>().velocity.y, 3);
 
         Run("hit Player Spike");
         Assert.True(Camera.main.GetComponent<CarJumpCamera>().Shaking);

@@ -56,8 +56,9 @@ public class RunnerTests : HostTest
     [Fact]
     public void LevelGrowsWithTheDistanceAndTheGapGrowsWithTheLevel()
     {
-        Game.m_level = 1;
+        Game.m_level = 4;
         Run("load Runner");
+        Assert.Equal(1, Game.m_level);
         Game game = Script<Game>();
         game.m_levelDistInc = 20;
         game.m_levelCurrentDist = 20f;
