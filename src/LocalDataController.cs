@@ -4,7 +4,7 @@ using UnityEngine;
 public class LocalDataController : MonoBehaviour 
 {
 	private static string xpSaveName = "PlayerXP";
-	private const float constant=2.0f;
+	private const float levelExponent=2.0f;
 	private const float baseExp=80.0f;
 
 	private static bool hasExpToAdd = false;
@@ -76,14 +76,14 @@ public class LocalDataController : MonoBehaviour
 	{
 		int totalExp 			= PlayerPrefs.GetInt (xpSaveName);
 		// Level is floor(sqrt(total/80)): 500 exp gives sqrt(6.25) = 2.5, so level 2.
-		int val 				= (int)Mathf.RoundToInt ((float)decimal.Truncate ((decimal)(Mathf.Sqrt (totalExp / baseExp))));
+		int level 				= Mathf.RoundToInt ((float)decimal.Truncate ((decimal)(Mathf.Sqrt (totalExp / baseExp))));
 		// Level n starts at 80*n^2; with 500 exp, level 2 starts at 320, so 180 is into the level.
-		int currentLevelExp 	= totalExp - Mathf.RoundToInt (baseExp * (float)Mathf.Pow (val, constant));
+		int currentLevelExp 	= totalExp - Mathf.RoundToInt (baseExp * Mathf.Pow (level, levelExponent));
 		// Level 2 spans 80*9 - 320 = 400 exp, leaving 220 still needed.
-		int xpToNext 			= Mathf.RoundToInt (baseExp * (float)Mathf.Pow (val + 1, constant)) - Mathf.RoundToInt (baseExp * (float)Mathf.Pow (val, constant));
-		int currentProgress 	= xpToNext - currentLevelExp;
+		int expInNextLevel 	= Mathf.RoundToInt (baseExp * Mathf.Pow (level + 1, levelExponent)) - Mathf.RoundToInt (baseExp * Mathf.Pow (level, levelExponent));
+		int expToNextLevel 	= expInNextLevel - currentLevelExp;
 
-		LevelData data 			= new LevelData (totalExp, currentLevelExp, currentProgress, val, xpToNext);
+		LevelData data 			= new LevelData (totalExp, currentLevelExp, expToNextLevel, level, expInNextLevel);
 
 		return data;
 
