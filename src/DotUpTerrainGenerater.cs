@@ -44,7 +44,7 @@ public class DotUpTerrainGenerater : MonoBehaviour {
 
 		terrainIndex ++;
 
-		Transform clone = Instantiate(terrainPartPrefab) as Transform;
+		Transform clone = Instantiate(terrainPartPrefab);
 	    clone.position += new Vector3(0, yPos, 0);
 	    clone.GetComponent<DotUpTerrainPart>().setg = this;
 		terrainParts.Enqueue(clone); 
