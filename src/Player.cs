@@ -176,10 +176,8 @@ public class Player : MonoBehaviour {
 		if(GameCamera.Instance){
 			Vector3 _mousePos = GameCamera.Instance.GetComponent<Camera>().ScreenToWorldPoint (new Vector3(Input.mousePosition.x, Input.mousePosition.y, m_camZDepth));
 		
-			float _gravRatio = 1f;
-
 			//Correlate distances between mouse and player object
-			_gravRatio = Mathf.Clamp (((CurrentTransformRenderer.position - _mousePos)).magnitude, m_speedRatioMin, m_speedRatioMax) / m_speedRatioMax;
+			float _gravRatio = Mathf.Clamp (((CurrentTransformRenderer.position - _mousePos)).magnitude, m_speedRatioMin, m_speedRatioMax) / m_speedRatioMax;
 			float _dynamicSpeed = Game.Instance.m_speed * _gravRatio;
 
 			//Particle FX
@@ -277,10 +275,8 @@ public class Player : MonoBehaviour {
 
 		Vector3 _mousePos = GameCamera.Instance.GetComponent<Camera>().ScreenToWorldPoint (new Vector3(Input.mousePosition.x, Input.mousePosition.y, m_camZDepth));
 
-		float _gravRatio = 1f;
-
 		//Correlate distances between mouse and player object
-		_gravRatio = Mathf.Clamp (((CurrentTransformRenderer.position - _mousePos)).magnitude, m_speedRatioMin, m_speedRatioMax) / m_speedRatioMax;
+		float _gravRatio = Mathf.Clamp (((CurrentTransformRenderer.position - _mousePos)).magnitude, m_speedRatioMin, m_speedRatioMax) / m_speedRatioMax;
 		float _dynamicSpeed = Game.Instance.m_speed * _gravRatio;
 
 		// Forward motion uses Time.deltaTime, which inside FixedUpdate returns the fixed step.
@@ -379,8 +375,7 @@ public class Player : MonoBehaviour {
 	/// </summary>
 	public void SetPlayerStat(PlayerPowerUps ppu, int a_level = -1){
        
-        int cubeLvTest = 1;
-        cubeLvTest = m_cubeLevelTest;
+        int cubeLvTest = m_cubeLevelTest;
 
 
         bool _hasShrink = false;
@@ -409,12 +404,12 @@ public class Player : MonoBehaviour {
 
 			// Each level removes one twentieth of the original size. Level 8 leaves 60%, and level
 			// 20 would reach zero.
-			float _xThird = m_originalScale.x / _startSize;
-			float _yThird = m_originalScale.y / _startSize;
-			float _zThird = m_originalScale.z / _startSize;
-			_originalScale.x -= (_xThird * cubeLvTest);
-			_originalScale.y -= (_yThird * cubeLvTest);
-			_originalScale.z -= (_zThird * cubeLvTest);
+			float _xPerLevel = m_originalScale.x / _startSize;
+			float _yPerLevel = m_originalScale.y / _startSize;
+			float _zPerLevel = m_originalScale.z / _startSize;
+			_originalScale.x -= (_xPerLevel * cubeLvTest);
+			_originalScale.y -= (_yPerLevel * cubeLvTest);
+			_originalScale.z -= (_zPerLevel * cubeLvTest);
 			transform.localScale = _originalScale;
 
             _hasShrink = true;
