@@ -300,36 +300,35 @@ public class Game : MonoBehaviour
 
             // Works on a copy so that removing active or recent stages leaves the real pool
             // intact.
-            List<Stage> m_stagePrefabsTmp = new List<Stage>();
+            List<Stage> stagePrefabsTmp = new List<Stage>();
             for (int i = 0; i < m_stagePrefabsSpawnPool.Count; i++)
             {
-                m_stagePrefabsTmp.Add(m_stagePrefabsSpawnPool[i]);
+                stagePrefabsTmp.Add(m_stagePrefabsSpawnPool[i]);
             }
 
             //if spawn obj is active
-            for (int sIndex = m_stagePrefabsTmp.Count - 1; sIndex >= 0; sIndex--)
+            for (int sIndex = stagePrefabsTmp.Count - 1; sIndex >= 0; sIndex--)
             {
-                if (m_stagePrefabsTmp[sIndex].IsObjActive)
+                if (stagePrefabsTmp[sIndex].IsObjActive)
                 {
-                    m_stagePrefabsTmp.RemoveAt(sIndex);
+                    stagePrefabsTmp.RemoveAt(sIndex);
                 }
             }
 
             //Get random prefab to make sure of
-            int objIndex = 0;
-            objIndex = UnityEngine.Random.Range(0, m_stagePrefabsTmp.Count);
+            int objIndex = UnityEngine.Random.Range(0, stagePrefabsTmp.Count);
 
             //If the prefab chosen is previously spawned
             bool foundIndex = false;
             int failSafeCount = 0;
             // Each rejected candidate is dropped and a new one drawn, one frame per try; after as
             // many tries as remain, the current pick is kept even if it repeats.
-            while (!foundIndex && m_stagePrefabsTmp.Count > 0)
+            while (!foundIndex && stagePrefabsTmp.Count > 0)
             {
                 foundIndex = true;
                 for (int oIndex = 0; oIndex < m_stagePrefabsPrevSpawned.Length; oIndex++)
                 {
-                    if (m_stagePrefabsTmp[objIndex] == m_stagePrefabsPrevSpawned[oIndex])
+                    if (stagePrefabsTmp[objIndex] == m_stagePrefabsPrevSpawned[oIndex])
                     {
                         foundIndex = false;
                         break;
@@ -338,11 +337,11 @@ public class Game : MonoBehaviour
 
                 if (!foundIndex)
                 {
-                    m_stagePrefabsTmp.Remove(m_stagePrefabsTmp[objIndex]);
-                    objIndex = UnityEngine.Random.Range(0, m_stagePrefabsTmp.Count);
+                    stagePrefabsTmp.Remove(stagePrefabsTmp[objIndex]);
+                    objIndex = UnityEngine.Random.Range(0, stagePrefabsTmp.Count);
                 }
                 failSafeCount++;
-                if (failSafeCount >= m_stagePrefabsTmp.Count)
+                if (failSafeCount >= stagePrefabsTmp.Count)
                 {
                     foundIndex = true;
                 }
@@ -350,19 +349,19 @@ public class Game : MonoBehaviour
             }
 
             //spawn obj
-            if (m_stagePrefabsTmp.Count > 0)
+            if (stagePrefabsTmp.Count > 0)
             {
                 // Ring buffer of three entries; each spawn overwrites the oldest.
-                m_stagePrefabsPrevSpawned[m_stagePrefabsPrevSpawnedIndex] = m_stagePrefabsTmp[objIndex];
+                m_stagePrefabsPrevSpawned[m_stagePrefabsPrevSpawnedIndex] = stagePrefabsTmp[objIndex];
                 m_stagePrefabsPrevSpawnedIndex++;
                 if (m_stagePrefabsPrevSpawnedIndex >= m_stagePrefabsPrevSpawned.Length)
                 {
                     m_stagePrefabsPrevSpawnedIndex = 0;
                 }
 
-                if (m_stagePrefabsTmp[objIndex].m_minWaitDistIn > -1f)
+                if (stagePrefabsTmp[objIndex].m_minWaitDistIn > -1f)
                 {
-                    distIn = m_stagePrefabsTmp[objIndex].m_minWaitDistIn;
+                    distIn = stagePrefabsTmp[objIndex].m_minWaitDistIn;
                 }
 
                 if (m_distanceRanPrevSpawn != 0f)
@@ -373,7 +372,7 @@ public class Game : MonoBehaviour
                     }
                 }
 
-                m_lastUsedGameStage = m_stagePrefabsTmp[objIndex];
+                m_lastUsedGameStage = stagePrefabsTmp[objIndex];
                 m_lastUsedGameStage.SetPosition(m_spawnPos.position);
                 m_lastUsedGameStage.EnableObj();
 
@@ -382,7 +381,7 @@ public class Game : MonoBehaviour
                 m_distanceRanPrevSpawn = m_distanceRan;
             }
 
-            m_stagePrefabsTmp.Clear();
+            stagePrefabsTmp.Clear();
 
             yield return null;
         }
