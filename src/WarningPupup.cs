@@ -25,7 +25,7 @@ public class WarningPupup : MonoBehaviour
         }
         set
         {
-            instance = value; ;
+            instance = value;
         }
     }
 

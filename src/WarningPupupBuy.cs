@@ -27,7 +27,7 @@ public class WarningPupupBuy : MonoBehaviour
         }
         set
         {
-            instance = value; ;
+            instance = value;
         }
     }
 
