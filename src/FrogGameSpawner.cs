@@ -41,8 +41,8 @@ public class FrogGameSpawner : MonoBehaviour
 	    {
             // Each pool slot gets a random prefab. If the pool lacks one style, alternation cannot
             // find a match.
-            Transform tTemp = terrainPrefabs[Random.Range(0,terrainPrefabs.Length)];
-	        terrainObjects.Add(Instantiate(tTemp, Vector3.zero, tTemp.rotation) as Transform);
+            Transform terrainPrefab = terrainPrefabs[Random.Range(0,terrainPrefabs.Length)];
+	        terrainObjects.Add(Instantiate(terrainPrefab, Vector3.zero, terrainPrefab.rotation) as Transform);
 	        terrainObjects[terrainObjects.Count-1].gameObject.SetActive(false);
 	    }
 	  

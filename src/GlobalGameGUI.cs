@@ -152,8 +152,8 @@ public class GlobalGameGUI : MonoBehaviour {
 			
 			if(cbCount >= 4)
 			{
-				ChartboostSDK.CBLocation col = ChartboostSDK.CBLocation.locationFromName(Application.loadedLevelName);
-                ChartboostSDK.Chartboost.showInterstitial(col);
+				ChartboostSDK.CBLocation location = ChartboostSDK.CBLocation.locationFromName(Application.loadedLevelName);
+                ChartboostSDK.Chartboost.showInterstitial(location);
 				PlayerPrefs.SetInt("CBAD", 0);
 
 			}	
